@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using GenericClasses;
-using Draravo.Repositories.Potens;
 using Draravo.ServiceLayer.Domain.Implementations;
 using IndependentUtilsCS.Validation;
 using IOLibs;

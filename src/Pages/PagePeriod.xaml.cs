@@ -90,7 +90,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
             // the bound ComboBox only refreshes on that notification.
             this._data.Periods = new List<Period>();
 
-            if (this._periodicitetWindow.Periodicity == PeriodicitetWindow.RekarPeriodicity.Month)
+            if (this._periodicitetWindow.Periodicity == PeriodicitetWindow.PeriodicityEnum.Monthly)
             {
                 this.PopulatePeriodListMonths();
             }
@@ -207,7 +207,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
             if (this._lastRunPeriod.HasValue)
             {
                 var suggestedDate = this._lastRunPeriod.Value;
-                if (this._periodicitetWindow.Periodicity == PeriodicitetWindow.RekarPeriodicity.Month)
+                if (this._periodicitetWindow.Periodicity == PeriodicitetWindow.PeriodicityEnum.Monthly)
                 {
                     suggestedDate = suggestedDate.AddMonths(1);
                 }
