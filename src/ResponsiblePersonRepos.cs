@@ -5,7 +5,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI
 {
 	/// <summary>
 	/// Contact details are kept per Windows user under HKEY_CURRENT_USER. Each property access
-	/// opens the key again.
+	/// opens the key again and closes it.
 	/// </summary>
 	internal class ResponsiblePersonRepos : RegistryManipulator
 	{
@@ -24,7 +24,10 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI
 			try
 			{
 				// A missing or non-string value yields null. A read failure yields "".
-				return RegistryKeyRead.GetValue(valueKey) as string;
+				using (var registryKey = RegistryKeyRead)
+				{
+					return registryKey.GetValue(valueKey) as string;
+				}
 			}
 			catch (System.Exception)
 			{
@@ -37,7 +40,10 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI
 			try
 			{
 				// Write failures are swallowed, so callers cannot tell whether a value was stored.
-				RegistryKeyWrite.SetValue(valueKey, value);
+				using (var registryKey = RegistryKeyWrite)
+				{
+					registryKey.SetValue(valueKey, value);
+				}
 			}
 			catch (System.Exception)
 			{

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Draravo.NET.GUI.PeriodSammanstallningGUI.Pages.Overview;
@@ -42,6 +43,13 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 
 		private Status _status;
 
+		/// <summary>
+		/// The worker for the current period. Only it shows its result, and one worker fills the
+		/// model at a time.
+		/// </summary>
+		private BackgroundWorker _backgroundWorker;
+		private readonly object _fillLock = new object();
+
 		private readonly OverviewWorking _ucOverviewWorking = new OverviewWorking();
 		private readonly OverviewResult _ucOverviewResult;
 
@@ -75,7 +83,8 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 		{
 			// This recalculates only when the period changed, so going back and forward with the
 			// same period keeps the earlier result and status. Both fields start at
-			// DateTime.MinValue, so a real period triggers the first run.
+			// DateTime.MinValue, so a real period triggers the first run; a failed run resets
+			// _startDate to it.
 			if (startDate != _startDate || endDate != _endDate)
 			{
 				_startDate = startDate;
@@ -88,6 +97,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 				frmContent.Content = _ucOverviewWorking;
 
 				var backgroundWorker = new BackgroundWorker();
+				_backgroundWorker = backgroundWorker;
 				backgroundWorker.DoWork += CollectAndCalculateThreaded;
 				backgroundWorker.RunWorkerCompleted += CollectAndCalculateFinished;
 				backgroundWorker.RunWorkerAsync();
@@ -97,23 +107,42 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 		/// <summary>
 		/// This runs on a worker thread. Only Fill stays here; everything touching controls or
 		/// _status is marshalled to the UI thread. If Fill throws, both invocations are skipped and
-		/// _status stays Working, keeping Next disabled.
+		/// the finished handler shows the error.
 		/// </summary>
 		private void CollectAndCalculateThreaded(object sender, DoWorkEventArgs e)
 		{
-			_model.Fill(_startDate, _endDate);
+			// A worker for a period that was left while it waited or ran presents nothing.
+			lock (_fillLock)
+			{
+				_model.Fill(_startDate, _endDate);
 
-			// Sums are filled in before the checks, so both are ready when the finished handler
-			// swaps in the result view.
-			this.Dispatcher.Invoke((Action)PresentSums);
-			this.Dispatcher.Invoke((Action)UpdateStatus);
+				// Sums are filled in before the checks, so both are ready when the finished handler
+				// swaps in the result view.
+				this.Dispatcher.Invoke((Action)(() => { if (sender == _backgroundWorker) PresentSums(); }));
+				this.Dispatcher.Invoke((Action)(() => { if (sender == _backgroundWorker) UpdateStatus(); }));
+			}
 		}
 
 		private void CollectAndCalculateFinished(object sender, RunWorkerCompletedEventArgs e)
 		{
+			if (sender != _backgroundWorker)
+			{
+				return;
+			}
+
 			// The result view replaces the working view only after the worker completes. Next is
 			// then re-evaluated against the new status.
-			this.Dispatcher.Invoke((Action)(() => { frmContent.Content = _ucOverviewResult; }));
+			if (e.Error == null)
+			{
+				this.Dispatcher.Invoke((Action)(() => { frmContent.Content = _ucOverviewResult; }));
+			}
+			else
+			{
+				// The error blocks Next, and the same period is calculated again when it is picked.
+				_startDate = DateTime.MinValue;
+				_status = Status.Error;
+				frmContent.Content = new TextBlock { Text = "Uppgifterna för perioden kunde inte hämtas:\n" + e.Error.Message, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(10) };
+			}
 			this.Dispatcher.Invoke((Action)_callback.UpdateNextButton);
 		}
 
