@@ -118,8 +118,8 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 
 				// Sums are filled in before the checks, so both are ready when the finished handler
 				// swaps in the result view.
-				this.Dispatcher.Invoke((Action)(() => { if (sender == _backgroundWorker) PresentSums(); }));
-				this.Dispatcher.Invoke((Action)(() => { if (sender == _backgroundWorker) UpdateStatus(); }));
+				this.Dispatcher.Invoke(() => { if (sender == _backgroundWorker) PresentSums(); });
+				this.Dispatcher.Invoke(() => { if (sender == _backgroundWorker) UpdateStatus(); });
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 			// then re-evaluated against the new status.
 			if (e.Error == null)
 			{
-				this.Dispatcher.Invoke((Action)(() => { frmContent.Content = _ucOverviewResult; }));
+				this.Dispatcher.Invoke(() => { frmContent.Content = _ucOverviewResult; });
 			}
 			else
 			{
@@ -143,7 +143,7 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 				_status = Status.Error;
 				frmContent.Content = new TextBlock { Text = "Uppgifterna för perioden kunde inte hämtas:\n" + e.Error.Message, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(10) };
 			}
-			this.Dispatcher.Invoke((Action)_callback.UpdateNextButton);
+			this.Dispatcher.Invoke(_callback.UpdateNextButton);
 		}
 
 		private void PresentSums()
