@@ -281,7 +281,6 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }
 
-        // Methods...
         public override string ToString()
         {
             return this.StartDate.Year + "-" + this.StartDate.Month;

@@ -3,7 +3,6 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
     using System.Windows;
     using System.Windows.Controls;
     using IndependentUtilsCS.Validation;
-    using Microsoft.Win32;
 
     /// <summary>
     /// Interaction logic for PageResponsiblePerson.xaml
@@ -86,7 +85,6 @@ namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages
 
         #region Checks
 
-        // private strategies
         private void CheckForErrors(object sender, TextChangedEventArgs e)
         {
             this._hasErrors = false;

@@ -1,6 +1,5 @@
 namespace Draravo.NET.GUI.PeriodSammanstallningGUI.Pages.Overview
 {
-    using System.CodeDom.Compiler;
     using System.Windows;
     using System.Windows.Controls;
 
